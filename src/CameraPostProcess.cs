@@ -67,7 +67,7 @@ public class CameraPostProcess : MonoBehaviour {
 
 		// Every buffer uses the full screen size; the cameras get this aspect only when an old
 		// buffer existed.
-		float aspect = (float)Screen.width / (float)Screen.height;
+		float aspect = (float)Screen.width / Screen.height;
 
 		if (m_hintBuffer != null) {
 			m_hintBuffer.Release();
